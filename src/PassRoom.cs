@@ -25,6 +25,8 @@ public class PassRoom : MonoBehaviour
          player.transform.position = new Vector3(exitDoor.transform.position.x, exitDoor.transform.position.y, -2);
          // Updates the player's room so MonstreAI compares against the new room.
          player.GetComponent<Player>().Room = room;
+         // A change of room counts down the monster's moveIn, so it chases at once after two.
+         player.GetComponent<Player>().monstre.GetComponent<MonstreAI>().moveInDec();
       }
    }
 

@@ -244,6 +244,7 @@ public class Player : MonoBehaviour
                 {
                     // The sword's active child is what MonstreAI sees as the "sword" tag hit.
                     childSword.SetActive(true);
+                    timetoswing = 1;
                 }
                 else
                 {
@@ -265,8 +266,8 @@ public class Player : MonoBehaviour
         
         if (timetoswing > 0)
         {
-            // The swing cooldown is drained with CDTshoot, so CDTswing has no effect.
-            timetoswing -= CDTshoot * Time.deltaTime;
+            // Each swing sets timetoswing to 1, which CDTswing at 5 drains in 0.2 seconds.
+            timetoswing -= CDTswing * Time.deltaTime;
         }
 
         ammoText.text = ammo.ToString();

@@ -116,6 +116,15 @@ public class GameTests
     }
 
     [Fact]
+    public void ASecondSwingRightAfterTheFirstWaitsForTheCooldown()
+    {
+        Play("Z*14", "M", "", "M");
+        Assert.False(game.player.childSword.activeSelf);
+        Play("*11", "M");
+        Assert.True(game.player.childSword.activeSelf);
+    }
+
+    [Fact]
     public void ADoorShowsTheInfoAndOpenMovesThePlayerToTheNextRoom()
     {
         Play("D*15");
@@ -136,6 +145,13 @@ public class GameTests
         Play("");
         Assert.Equal(new Vector3(0, 0, -2), game.monster.transform.position);
         Assert.Equal("Chambre_1er", game.monster.Room.name);
+    }
+
+    [Fact]
+    public void TwoDoorPassesMakeTheMonsterMoveBeforeItsTimerRunsOut()
+    {
+        Play("D*15", "Open", "", "Open", "");
+        Assert.Equal(new Vector3(0, 0, -2), game.monster.transform.position);
     }
 
     [Fact]
