@@ -1,8 +1,6 @@
 // Plays the level that the example builds, with input as a player would give it. The engine's state
 // is static, so the tests of this one class run one at a time.
-using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
