@@ -38,6 +38,8 @@ public class LoadScene : MonoBehaviour
     public void LoadScene_()
     {
         // Scene indices follow the build settings order; 1 is the scene started from the menu.
+        // Time.timeScale outlives the scene, so the pause ends here.
+        Time.timeScale = 1;
         SceneManager.LoadScene(1);
     }
 
@@ -56,6 +58,7 @@ public class LoadScene : MonoBehaviour
 
     public void Credit()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene(2);
     }
 }

@@ -163,8 +163,15 @@ public class MonstreAI : MonoBehaviour
                                         
                         }
 
-                        // If no walk succeeded, path is empty and itIndex stays 101, so the lookup
-                        // below throws.
+                        // If no walk reached the player, the monster stays in its room until the
+                        // next try.
+                        if (path.Count == 0)
+                        {
+                                Room = tempRoom;
+                                timer = 200;
+                                return;
+                        }
+
                         int itIndex = 101;
                         int tempIt = 25;
                         for (int i=0; i<path.Count;i++) /*on enregistre l'index le plus court */

@@ -40,8 +40,10 @@ public class PassRoom : MonoBehaviour
    
    public void OnTriggerExit2D(Collider2D col)
    {
-      // Clears on any collider leaving, not only the player.
-      faceDoor = false;
+      if (col.gameObject.tag == "Player")
+      {
+         faceDoor = false;
+      }
    }
 
 }

@@ -36,7 +36,9 @@ public class TouchInteraction : MonoBehaviour
    
    public void OnTriggerExit2D(Collider2D col)
    {
-      // Any collider leaving clears the flag, even while still inside a door.
-      interaction = false;
+      if (col.gameObject.tag == "Door")
+      {
+         interaction = false;
+      }
    }
 }

@@ -50,6 +50,9 @@ public class TouchZoneDegat : MonoBehaviour
     
     public void OnTriggerExit2D(Collider2D col)
     {
-        isTouch = false;
+        if (col.gameObject.tag == "Player")
+        {
+            isTouch = false;
+        }
     }
 }

@@ -146,6 +146,17 @@ public class GameTests
     }
 
     [Fact]
+    public void TheMonsterStaysWhenNoWalkReachesThePlayer()
+    {
+        Play("");
+        GameObject bedroom = GameObject.FindWithTag("Chambre_1er");
+        GameObject.FindWithTag("Couloir_RC").GetComponent<Room>().myAL.Remove(bedroom);
+        Play("*200");
+        Assert.Equal("Couloir_RC", game.monster.Room.name);
+        Assert.Equal(200, game.monster.timer);
+    }
+
+    [Fact]
     public void TwoDoorPassesMakeTheMonsterMoveBeforeItsTimerRunsOut()
     {
         Play("D*15", "Open", "", "Open", "");
@@ -187,6 +198,15 @@ public class GameTests
     }
 
     [Fact]
+    public void AnArrowLeavingTheAuraDoesNotStopTheDrain()
+    {
+        Play("Q*14", "D*14", "*175");
+        float hp = game.hp.fillAmount;
+        Play("L", "*30");
+        Near(hp - 0.5f * 31 / 60, game.hp.fillAmount);
+    }
+
+    [Fact]
     public void TheMonsterSoundPlaysWhileTogether()
     {
         Play("");
@@ -225,14 +245,16 @@ public class GameTests
     [Fact]
     public void MenuButtonsLoadTheScenesAndExitQuits()
     {
-        Play("click LoadScene.Credit");
+        Play("Start", "click LoadScene.Credit");
         Assert.Equal(2, game.scene);
+        Assert.Equal(1, Time.timeScale);
         Play("click RetourScript.Retour");
         Assert.Equal(0, game.scene);
         Play("click RetourScript.LoadScene_");
         Assert.Equal(1, game.scene);
-        Play("click LoadScene.LoadScene_");
+        Play("", "Start", "click LoadScene.LoadScene_");
         Assert.Equal(1, game.scene);
+        Assert.Equal(1, Time.timeScale);
         Assert.NotNull(game.player);
         Play("click LoadScene.Exit");
         Assert.True(Application.quitCalled);
