@@ -214,7 +214,7 @@ public class MonstreAI : MonoBehaviour
                 {
                         // A bullet hit removes 0.04 of a full health of 1, so 25 arrows kill the
                         // monster.
-                        vie -= (float)0.04;
+                        vie -= 0.04f;
                         Destroy(other.gameObject);
                         if (vie <= 0)
                         {
@@ -231,7 +231,7 @@ public class MonstreAI : MonoBehaviour
                 {
                         // Sword hits remove 0.025, so 40 hits kill, and the sword is not destroyed
                         // on contact.
-                        vie -= (float)0.025;
+                        vie -= 0.025f;
                         if(vie <= 0)
                         {
                                 imgVictoire.SetActive(true);

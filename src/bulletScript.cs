@@ -15,6 +15,6 @@ public class bulletScript : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        timer -= 1 * Time.deltaTime;
+        timer -= Time.deltaTime;
     }
 }
