@@ -45,8 +45,8 @@ public class Player : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        swordIcon.GetComponent<RawImage>().color = new Color(0, 0, 0, 0);
-        bowIcon.GetComponent<RawImage>().color = new Color(0, 0, 0, 0);
+        swordIcon.GetComponent<RawImage>().color = Color.clear;
+        bowIcon.GetComponent<RawImage>().color = Color.clear;
         if (monstre == null) //si le monstre n'est pas trouvé 
         {
             monstre = GameObject.FindWithTag("Monstre"); //chercher avec le tag 'Monstre'
@@ -275,12 +275,12 @@ public class Player : MonoBehaviour
         if (canSwing)
         {
             // Icons start fully transparent in Start and turn opaque once the weapon is picked up.
-            swordIcon.GetComponent<RawImage>().color = new Color(1, 1, 1, 1);
+            swordIcon.GetComponent<RawImage>().color = Color.white;
         }
 
         if (canShoot)
         {
-            bowIcon.GetComponent<RawImage>().color = new Color(1, 1, 1, 1);
+            bowIcon.GetComponent<RawImage>().color = Color.white;
         }
     }
 

@@ -142,6 +142,7 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
+        public static Color clear { get { return new Color(0, 0, 0, 0); } }
     }
 
     public static class Random
