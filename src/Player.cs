@@ -234,7 +234,7 @@ public class Player : MonoBehaviour
 
         #endregion
 
-        #region sworSwing
+        #region swordSwing
 
         if (Input.GetButtonDown("SwordSwing") || Input.GetKeyDown(KeyCode.M))
         {
