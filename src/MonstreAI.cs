@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class PathTMP
 {
     public GameObject firstroom;
-    public int it;
+    public int steps;
 }
 
 
@@ -140,12 +140,12 @@ public class MonstreAI : MonoBehaviour
                                         Room = (GameObject) Room.GetComponent<Room>().myAL[UnityEngine.Random.Range(0, MyListCount)];
                                                                 /*je prend une salle au hasard */
                                         
-                                        if (pathTemp.it == 0)
+                                        if (pathTemp.steps == 0)
                                         {
                                                 pathTemp.firstroom = Room;
                                         }
 
-                                        pathTemp.it++;
+                                        pathTemp.steps++;
 
                                         if (Room.name == player.GetComponent<Player>().Room.name) /*si la salle est celle du joueur */
                                         {
@@ -155,7 +155,7 @@ public class MonstreAI : MonoBehaviour
 
                                         // A walk is dropped after 21 steps without finding the
                                         // player.
-                                        if (pathTemp.it > 20)
+                                        if (pathTemp.steps > 20)
                                         {
                                                 find = true;
                                         }
@@ -172,21 +172,21 @@ public class MonstreAI : MonoBehaviour
                                 return;
                         }
 
-                        int itIndex = 101;
-                        int tempIt = 25;
+                        int shortestIndex = 101;
+                        int fewestSteps = 25;
                         for (int i=0; i<path.Count;i++) /*on enregistre l'index le plus court */
                         {
                                 PathTMP temp = (PathTMP) path[i];
                                 // Strict less-than keeps the earliest walk among equally short
                                 // ones; 25 exceeds the 21 step limit so any success qualifies.
-                                if (temp.it < tempIt)
+                                if (temp.steps < fewestSteps)
                                 {
-                                        itIndex = i;
-                                        tempIt = temp.it;
+                                        shortestIndex = i;
+                                        fewestSteps = temp.steps;
                                 }
                         }
 
-                        PathTMP finalPath = (PathTMP) path[itIndex];
+                        PathTMP finalPath = (PathTMP) path[shortestIndex];
                         // Looks up the room by a tag equal to its Room name, so each room's tag
                         // must match that name.
                         Room = GameObject.FindWithTag(finalPath.firstroom.GetComponent<Room>().name);
